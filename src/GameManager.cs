@@ -80,8 +80,8 @@ public partial class GameManager : MonoBehaviour
 							// increment of 15 and store 45. A percent that is equal or lower sends
 							// nothing.
 							PlayGameServices.incrementAchievement(gpAchievementID, percent - achievement008increments);
-							achievement008increments = percent;
 							Debug.Log("Attempting to increment Millionaire's Club achievement from "+achievement008increments+"% to "+percent+"%...");
+							achievement008increments = percent;
 						}
 					}
 					// For standard increments

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class InfirmaryBed : MonoBehaviour
+{
+	public bool hasMedTech2;
+}

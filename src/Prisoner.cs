@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Prisoner : MonoBehaviour
+{
+	public int maxStrength;
+}

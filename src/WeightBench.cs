@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WeightBench : MonoBehaviour
+{
+	public bool hasBroFlex2;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WorkBench : MonoBehaviour
+{
+	public bool hasIndPowerTools;
+}
